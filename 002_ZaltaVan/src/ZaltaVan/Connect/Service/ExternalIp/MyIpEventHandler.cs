@@ -1,0 +1,4 @@
+namespace ZaltaVan.Connect.Service.ExternalIp
+{
+    public delegate void MyIpEventHandler(object sender, MyIpEventArgs e);
+}

@@ -1,0 +1,3 @@
+namespace ZaltaVan.Connect.Service;
+
+public delegate void ZaltaVanConnectionEventHandler(object connection);
