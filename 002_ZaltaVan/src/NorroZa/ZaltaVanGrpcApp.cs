@@ -68,7 +68,7 @@ namespace NorroZa
             get { return ZaltavanReflection.Descriptor.Services[2]; }
         }
 
-        private static Marshaller<T> CreateMarshaller<T>(MessageParser<T> parser) where T : IMessage<T>
+        private static Marshaller<T> CreateMarshaller<T>(MessageParser<T> parser) where T : class, IMessage<T>
         {
             return Marshallers.Create<T>(__Helper_SerializeMessage, context => __Helper_DeserializeMessage(context, parser));
         }
