@@ -57,47 +57,54 @@ namespace ZaltaVan.Core.External.GrpcDotNetNamedPipes
             }
         }
 
+        // Made under the lock that Kill takes, so no instance (and on Linux no socket) appears
+        // after Kill.
         private NamedPipeServerStream CreatePipe()
         {
-            var pipe = OperatingSystem.IsWindows() && _options.PipeSecurity != null
-                ? NamedPipeServerStreamAcl.Create(_pipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 0, 0, _options.PipeSecurity)
-                : new NamedPipeServerStream(_pipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
             lock (_pipes)
             {
-                if (_killed.IsCancellationRequested)
-                {
-                    pipe.Dispose();
-                    throw new OperationCanceledException();
-                }
+                _killed.Token.ThrowIfCancellationRequested();
+                var pipe = OperatingSystem.IsWindows() && _options.PipeSecurity != null
+                    ? NamedPipeServerStreamAcl.Create(_pipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 0, 0, _options.PipeSecurity)
+                    : new NamedPipeServerStream(_pipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
                 _pipes.Add(pipe);
+                return pipe;
             }
-            return pipe;
         }
 
         private async Task ListenAsync(NamedPipeServerStream pipe)
         {
-            while (true)
+            while (pipe != null)
             {
+                var connected = false;
                 try
                 {
                     await pipe.WaitForConnectionAsync(_killed.Token).ConfigureAwait(false);
-                    _ = ServeAsync(pipe);
+                    connected = true;
                 }
                 catch (Exception ex)
                 {
-                    Close(pipe);
                     RaiseError(ex);
                 }
 
+                // The next instance is made before this one is served or closed, so the name never
+                // goes without an instance: on Linux that closes the socket and resets the clients
+                // queued on it.
+                NamedPipeServerStream next = null;
                 try
                 {
-                    pipe = CreatePipe();
+                    next = CreatePipe();
                 }
                 catch (Exception ex)
                 {
                     RaiseError(ex);
-                    return;
                 }
+
+                if (connected)
+                    _ = ServeAsync(pipe);
+                else
+                    Close(pipe);
+                pipe = next;
             }
         }
 

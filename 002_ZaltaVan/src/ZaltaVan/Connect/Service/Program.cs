@@ -14,12 +14,8 @@ using ZaltaVan.Connect.Service.PortableSettings;
 using ZaltaVan.Core.Native;
 using System.Linq;
 using System.Net.Sockets;
-using Grpc.Core.Logging;
 using NLog.Targets;
 using ZaltaVan.Core.Extensions;
-using ZaltaVan.Core.BugReport;
-using ZaltaVan.Connect.Service.XMLProfiles;
-using ZaltaVan.Core.Util;
 
 namespace ZaltaVan.Connect.Service
 {
@@ -145,7 +141,7 @@ namespace ZaltaVan.Connect.Service
             Settings.Default.GracefulShutdownVPN =
                 false;
             Settings.Default.ConnectionStatus =
-                (int)ConnectionStatus.Disconnected;
+                (int)WSTunnelConnectionState.Disconnected;
 
             Settings.Default.Save();
 

@@ -108,9 +108,10 @@ namespace ZaltaVan.Connect.Service
                 try
                 {
                     var namedPipeServerOptions = new NamedPipeServerOptions();
-                    var pipeSecurity = CreateSystemIoPipeSecurity();
+                    var pipeSecurity = OperatingSystem.IsWindows() ? CreateSystemIoPipeSecurity() : null;
 
                     namedPipeServerOptions.PipeSecurity = pipeSecurity;
+                    namedPipeServerOptions.Interceptors.Add(new GrpcExceptionInterceptor());
 
                     _controlServer = new NamedPipeServer("ZaltaVanControl", namedPipeServerOptions);
                     ZaltaVanGrpc.BindService(_controlServer.ServiceBinder, new ZaltaVanConnectServiceGrpc(_connectService, _logger));

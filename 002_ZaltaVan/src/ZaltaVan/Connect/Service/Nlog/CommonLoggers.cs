@@ -9,7 +9,7 @@ using NLog.Config;
 using System.Reflection;
 using ZaltaVan.Core;
 using ZaltaVan.Core.Native;
-using ZaltaVan.Core.ZaltaVanLogger;
+using static ZaltaVan.Core.ZaltaVanLogger;
 
 namespace ZaltaVan.Connect.Service.Nlog
 {
