@@ -108,7 +108,7 @@ namespace ZaltaVan.Tests.Service
         }
 
         [Fact]
-        public void ResetNetworkLockReleasesTheLock()
+        public void ASavedKillSwitchLocksAtStartAndResetNetworkLockReleasesIt()
         {
             ServiceProcess.Prepare(("EnableKillSwitch", true), ("KillSwitchPreserveLock", true));
             using var service = new ServiceProcess();

@@ -28,7 +28,7 @@ namespace ZaltaVan.Connect.Service.ExternalIp
 
     public class MyIpManager
     {
-        const string ApiEndpoint = "https://www.ip-lookup.example/_api/tools-check-ip.php";
+        static string ApiEndpoint => Properties.Settings.Default.ExternalIpLookupUrl;
         /// <summary>
         /// Holds the source for the current lookup: Cancel signals it and WhatIsMyIp replaces it.
         /// </summary>

@@ -443,6 +443,19 @@ namespace ZaltaVan.Connect.Service.Properties {
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.SettingsProviderAttribute(typeof(global::ZaltaVan.Connect.Service.PortableSettings.PortableSettingsProvider))]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.ip-lookup.example/_api/tools-check-ip.php")]
+        public string ExternalIpLookupUrl {
+            get {
+                return ((string)(this["ExternalIpLookupUrl"]));
+            }
+            set {
+                this["ExternalIpLookupUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.SettingsProviderAttribute(typeof(global::ZaltaVan.Connect.Service.PortableSettings.PortableSettingsProvider))]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("False")]
         public bool EncryptProfiles {
             get {
