@@ -55,7 +55,7 @@ namespace ZaltaVan.Connect.Service.External.HttpProgress
                 // The divisor has a floor of 1, so a very fast chunk cannot divide by zero.
                 // Example: 16384 * 10,000,000 / 5,000,000 = 32768 bytes per second.
                 var singleTicksElapsed = Math.Max(1, singleTime.ElapsedTicks);
-                progressReport?.Report(new CopyProgress(totalTime.Elapsed, bytesRead * TimeSpan.TicksPerSecond / singleTicksElapsed, totalBytesRead, expectedTotalBytes));
+                progressReport?.Report(new CopyProgress(totalTime.Elapsed, bytesRead * Stopwatch.Frequency / singleTicksElapsed, totalBytesRead, expectedTotalBytes));
                 // The restart comes after the report so the next chunk's time excludes the
                 // reporting call.
                 singleTime.Restart();
