@@ -1,6 +1,7 @@
 using ZaltaVan.Core;
 using ZaltaVan.Core.Extensions;
 using ZaltaVan.Core.Native;
+using ZaltaVan.Core.Sentry;
 using Xunit;
 
 namespace ZaltaVan.Tests.Core;
@@ -64,5 +65,16 @@ public class CoreRulesTests
         Win7CoreClrFix.Install();
 
         Assert.Equal("not applicable", Win7CoreClrFix.Describe());
+    }
+
+    [Fact]
+    public void SentrySnapshotDescribesThisProcess()
+    {
+        var snapshot = SentryDiagnostics.CaptureProcessSnapshot();
+
+        Assert.True(snapshot.WorkingSetMb > 0);
+        Assert.True(snapshot.ThreadCount > 0);
+        Assert.True(snapshot.GcTotalMemoryMb > 0);
+        Assert.InRange(snapshot.GcFragmentationPercent, 0, 100);
     }
 }

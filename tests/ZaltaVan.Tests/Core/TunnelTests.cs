@@ -36,9 +36,11 @@ namespace ZaltaVan.Tests.Core
             Assert.True(tunnel.Connect(Profile(Key()), new ZaltaVanConnectionOptions()));
             Assert.True(tunnel.Connected);
             Assert.Equal([WgbTunnelEventType.Connected], events);
+            Assert.True(tunnel.DropTcpSockets());
 
             Assert.True(tunnel.Disconnect());
             Assert.False(tunnel.Connected);
+            Assert.False(tunnel.DropTcpSockets());
             Assert.Equal([WgbTunnelEventType.Connected, WgbTunnelEventType.Disconnected], events);
         }
 
