@@ -28,72 +28,18 @@ namespace ZaltaVan.Core
         private static extern bool WgbReleaseHandle(IntPtr handle);
 
         [DllImport(DllName, SetLastError = true)]
-        private static extern void WgbSetLogVerbosity(WgbLogVerbosity verbosity);
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbSetLogLevel(IntPtr handle, WgbLogLevel logLevel);
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbSetGlobalOption([MarshalAs(UnmanagedType.LPUTF8Str)] string name, [MarshalAs(UnmanagedType.LPUTF8Str)] string value);
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbTunnelActive(IntPtr handle);
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern WgbNetworkLockMode WgbGetNetworkLockMode(IntPtr handle);
-
-        [DllImport(DllName, SetLastError = true)]
         private static extern bool WgbSetNetworkLockMode(IntPtr handle, WgbNetworkLockMode mode);
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbCreateTunnelEx(IntPtr handle, [MarshalAs(UnmanagedType.LPUTF8Str)] string tunnelName, ref WgbInterfaceEx wgInterface, ref WgbPeer wgPeer, ref WgbExtraEx wgExtra);
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbStartTunnel(IntPtr handle);
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbStopTunnel(IntPtr handle);
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbDropTunnel(IntPtr handle, bool preserveNetworkLock);
 
         [DllImport(DllName, SetLastError = true)]
         private static extern bool WgbTunnelState(IntPtr handle, out WgbStats stats);
 
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbTunnelDropTcpSockets(IntPtr handle);
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbResetNetworkLock();
-
-        [DllImport(DllName, SetLastError = true)]
-        private static extern bool WgbIsNetworkLockActive();
-
+        // Called on a wrapper object as well as by ZaltaVanTunnel, so these are instance methods.
         public IntPtr GetHandleEx(WgbLogPrinter logPrinter, WgbLogLevel logLevel, WgbEventLoggerPtr eventLogger, bool debug, bool useAnalytics)
             => WgbGetHandleEx(logPrinter, logLevel, eventLogger, TunnelMode, debug, useAnalytics);
 
         public bool ReleaseHandle(IntPtr handle) => WgbReleaseHandle(handle);
 
-        public void SetLogVerbosity(WgbLogVerbosity verbosity) => WgbSetLogVerbosity(verbosity);
-
-        public bool SetLogLevel(IntPtr handle, WgbLogLevel logLevel) => WgbSetLogLevel(handle, logLevel);
-
-        public bool SetGlobalOption(string name, string value) => WgbSetGlobalOption(name, value);
-
-        public bool TunnelActive(IntPtr handle) => WgbTunnelActive(handle);
-
-        public WgbNetworkLockMode GetNetworkLockMode(IntPtr handle) => WgbGetNetworkLockMode(handle);
-
         public bool SetNetworkLockMode(IntPtr handle, WgbNetworkLockMode mode) => WgbSetNetworkLockMode(handle, mode);
-
-        public bool CreateTunnelEx(IntPtr handle, string tunnelName, ref WgbInterfaceEx wgInterface, ref WgbPeer wgPeer, ref WgbExtraEx wgExtra)
-            => WgbCreateTunnelEx(handle, tunnelName, ref wgInterface, ref wgPeer, ref wgExtra);
-
-        public bool StartTunnel(IntPtr handle) => WgbStartTunnel(handle);
-
-        public bool StopTunnel(IntPtr handle) => WgbStopTunnel(handle);
-
-        public bool DropTunnel(IntPtr handle, bool preserveNetworkLock) => WgbDropTunnel(handle, preserveNetworkLock);
 
         public WgbStats TunnelState(IntPtr handle)
         {
@@ -101,10 +47,40 @@ namespace ZaltaVan.Core
             return stats;
         }
 
-        public bool TunnelDropTcpSockets(IntPtr handle) => WgbTunnelDropTcpSockets(handle);
+        [DllImport(DllName, EntryPoint = "WgbSetLogVerbosity", SetLastError = true)]
+        public static extern void SetLogVerbosity(WgbLogVerbosity verbosity);
 
-        public static bool ResetNetworkLock() => WgbResetNetworkLock();
+        [DllImport(DllName, EntryPoint = "WgbSetLogLevel", SetLastError = true)]
+        public static extern bool SetLogLevel(IntPtr handle, WgbLogLevel logLevel);
 
-        public static bool IsNetworkLockActive() => WgbIsNetworkLockActive();
+        [DllImport(DllName, EntryPoint = "WgbSetGlobalOption", SetLastError = true)]
+        public static extern bool SetGlobalOption([MarshalAs(UnmanagedType.LPUTF8Str)] string name, [MarshalAs(UnmanagedType.LPUTF8Str)] string value);
+
+        [DllImport(DllName, EntryPoint = "WgbTunnelActive", SetLastError = true)]
+        public static extern bool TunnelActive(IntPtr handle);
+
+        [DllImport(DllName, EntryPoint = "WgbGetNetworkLockMode", SetLastError = true)]
+        public static extern WgbNetworkLockMode GetNetworkLockMode(IntPtr handle);
+
+        [DllImport(DllName, EntryPoint = "WgbCreateTunnelEx", SetLastError = true)]
+        public static extern bool CreateTunnelEx(IntPtr handle, [MarshalAs(UnmanagedType.LPUTF8Str)] string tunnelName, ref WgbInterfaceEx wgInterface, ref WgbPeer wgPeer, ref WgbExtraEx wgExtra);
+
+        [DllImport(DllName, EntryPoint = "WgbStartTunnel", SetLastError = true)]
+        public static extern bool StartTunnel(IntPtr handle);
+
+        [DllImport(DllName, EntryPoint = "WgbStopTunnel", SetLastError = true)]
+        public static extern bool StopTunnel(IntPtr handle);
+
+        [DllImport(DllName, EntryPoint = "WgbDropTunnel", SetLastError = true)]
+        public static extern bool DropTunnel(IntPtr handle, bool preserveNetworkLock);
+
+        [DllImport(DllName, EntryPoint = "WgbTunnelDropTcpSockets", SetLastError = true)]
+        public static extern bool TunnelDropTcpSockets(IntPtr handle);
+
+        [DllImport(DllName, EntryPoint = "WgbResetNetworkLock", SetLastError = true)]
+        public static extern bool ResetNetworkLock();
+
+        [DllImport(DllName, EntryPoint = "WgbIsNetworkLockActive", SetLastError = true)]
+        public static extern bool IsNetworkLockActive();
     }
 }
