@@ -99,7 +99,12 @@ namespace ZaltaVan.Core
 
             profile.LoadFromFile(strFullPathToProfile);
             var newProfilePath = GetProfilePath(strProfileName);
+            // The copy refuses an existing profile; with encryption on, it is then written again encrypted.
             File.Copy(strFullPathToProfile, newProfilePath);
+            if (EncryptionEnabled)
+            {
+                profile.SaveToFile(newProfilePath);
+            }
         }
 
         public void ImportProfileFromString(string profileName, string profileBody)
@@ -238,6 +243,7 @@ namespace ZaltaVan.Core
                 return;
             }
 
+            var failures = new List<Exception>();
             if (encrypt)
             {
                 var profiles = Directory.GetFiles(_profileDirectory);
@@ -252,8 +258,9 @@ namespace ZaltaVan.Core
                             Native.EncryptedFile.WriteAllBytes(Path.Combine(_profileDirectory, name + ProfileExtensionEncrypted), content);
                             File.Delete(file);
                         }
-                        catch (Exception)
-                        { 
+                        catch (Exception e)
+                        {
+                            failures.Add(e);
                         }
                     }
                 }
@@ -273,11 +280,17 @@ namespace ZaltaVan.Core
                             File.WriteAllBytes(Path.Combine(_profileDirectory, name + ProfileExtension), content);
                             File.Delete(file);
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
+                            failures.Add(e);
                         }
                     }
                 }
+            }
+
+            if (failures.Count > 0)
+            {
+                throw new AggregateException(failures);
             }
         }
     }

@@ -96,6 +96,7 @@ namespace ZaltaVan.Core
             
             if (_hTunnel == IntPtr.Zero) 
             {
+                _eventLoggerHandle.Free();
                 throw new TypeLoadException();
             }
 
@@ -155,13 +156,16 @@ namespace ZaltaVan.Core
                 var wrapper = new WgBoosterWrapper();
                 IntPtr h = wrapper.GetHandleEx(null, WgBoosterDll.WgbLogLevel.Error, null, false, false);
                 if (h == IntPtr.Zero)
-                    return;
+                    throw new Win32Exception(NativeFailure());
 
                 try
                 {
-                    wrapper.SetNetworkLockMode(h, enable
+                    if (!wrapper.SetNetworkLockMode(h, enable
                         ? WgBoosterDll.WgbNetworkLockMode.WgbNetworkLockEnabled
-                        : WgBoosterDll.WgbNetworkLockMode.WgbNetworkLockDisabled);
+                        : WgBoosterDll.WgbNetworkLockMode.WgbNetworkLockDisabled))
+                    {
+                        throw new Win32Exception(NativeFailure());
+                    }
                 }
                 finally
                 {
@@ -180,6 +184,8 @@ namespace ZaltaVan.Core
         {
             LastError = ErrorSuccess;
             LastConnectPreservedNetworkLock = false;
+            if (_logger != null)
+                _logger.Enabled = _logLevel != WgBoosterDll.WgbLogLevel.AppOnly;
             var wgInterface = new WgBoosterDll.WgbInterfaceEx
             {
                 private_key = wr?.PrivateKey,
@@ -337,8 +343,10 @@ namespace ZaltaVan.Core
                     return false;
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                LastError = e.HResult != 0 ? e.HResult : ErrorGenFailure;
+
                 if (!DropTunnel(_hTunnel, connectionOptions.KillSwitchEnabled))
                 {
                     RecordCleanupFailure(NativeFailure());

@@ -247,7 +247,7 @@ namespace ZaltaVan.Core.Native {
 
         [DllImport("Wintrust.dll", ExactSpelling = true, SetLastError = false, CharSet = CharSet.Unicode)]
         [DefaultDllImportSearchPaths(DllImportSearchPath.SafeDirectories)]
-        private static extern long WinVerifyTrust(
+        private static extern int WinVerifyTrust(
             IntPtr hWnd,
             [MarshalAs(UnmanagedType.LPStruct)] Guid pgActionId,
             ref WINTRUST_DATA pWinTrustData
@@ -255,7 +255,7 @@ namespace ZaltaVan.Core.Native {
 
         [DllImport("Wintrust.dll", ExactSpelling = true, SetLastError = false, CharSet = CharSet.Unicode)]
         [DefaultDllImportSearchPaths(DllImportSearchPath.SafeDirectories)]
-        private static extern long WinVerifyTrustEx(
+        private static extern int WinVerifyTrustEx(
             IntPtr hWnd,
             [MarshalAs(UnmanagedType.LPStruct)] Guid pgActionId,
             ref WINTRUST_DATA pWinTrustData

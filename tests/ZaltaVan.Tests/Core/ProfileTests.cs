@@ -51,6 +51,19 @@ public sealed class ProfileTests : IDisposable
         Assert.Equal(Body, manager.LoadProfileToString("a(2)"));
     }
 
+    [Fact]
+    public void AFileImportedWithEncryptionOnIsStoredEncryptedAndLoads()
+    {
+        var manager = new ZaltaVanProfileManager(_dir) { EncryptionEnabled = true };
+        var source = Path.Combine(Directory.CreateDirectory(Path.Combine(_dir, "import")).FullName, "a.conf");
+        File.WriteAllText(source, Body);
+
+        manager.ImportProfileFromFile(source);
+
+        Assert.DoesNotContain("[Interface]", Encoding.UTF8.GetString(File.ReadAllBytes(Path.Combine(_dir, "a.dapi"))));
+        Assert.Equal("127.0.0.1:51820", manager.LoadProfile("a").Endpoint);
+    }
+
     [Theory]
     [InlineData("not a profile")]
     [InlineData("PrivateKey = x\n[Interface]\n")]
