@@ -1,5 +1,6 @@
 using Xunit;
 using ZaltaVan.Connect.Service;
+using ZaltaVan.Core;
 
 namespace ZaltaVan.Tests.Service
 {
@@ -41,6 +42,38 @@ namespace ZaltaVan.Tests.Service
             service.Connect("other");
             service.WaitForState(WSTunnelConnectionState.Connected);
             Assert.Contains(service.ReadLog(), line => line.Contains("endpoint 127.0.0.1:51821"));
+        }
+
+        [Fact]
+        public void ALockReleasedByAnEarlierConnectionDoesNotRefusePreservationOnTheNext()
+        {
+            ZaltaVanProfile Profile(string body)
+            {
+                var profile = new ZaltaVanProfile { ProfileName = "sample" };
+                profile.LoadFromString(body);
+                return profile;
+            }
+
+            using var mutex = new ConnectionMutex();
+            mutex.CreateMutex();
+            using var manager = new ZaltaVanConnectionManager();
+            try
+            {
+                // A refused key ends the first connection, which releases the lock it kept.
+                manager.ConnectTunnel(new TunnelConnectionRequest { Profile = Profile(ServiceProcess.SampleProfile.Replace("3B/5", "!")), KillSwitchEnabled = true });
+                Assert.True(SpinWait.SpinUntil(() => manager.ConnectionState == WSTunnelConnectionState.Quarantined, 10000));
+
+                manager.ConnectTunnel(new TunnelConnectionRequest { Profile = Profile(ServiceProcess.SampleProfile), KillSwitchEnabled = true });
+                Assert.True(SpinWait.SpinUntil(() => manager.ConnectionState == WSTunnelConnectionState.Connected, 10000));
+
+                Assert.True(manager.DisconnectTunnel(preserveNetworkLock: true));
+                Assert.True(SpinWait.SpinUntil(() => manager.ConnectionState == WSTunnelConnectionState.Quarantined, 10000));
+                Assert.True(WgBoosterWrapper.IsNetworkLockActive());
+            }
+            finally
+            {
+                ZaltaVanTunnel.EnableNetworkLock(false);
+            }
         }
     }
 }

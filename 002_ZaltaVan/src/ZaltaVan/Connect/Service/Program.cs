@@ -230,6 +230,7 @@ namespace ZaltaVan.Connect.Service
                 CommonLoggers.LogInfo($"Host ShutdownTimeout configured: {hostOptions.Value.ShutdownTimeout.TotalSeconds} seconds");
             }
 
+            var gracefulShutdown = true;
             try
             {
                 host.Run();
@@ -242,10 +243,11 @@ namespace ZaltaVan.Connect.Service
             catch (Exception ex)
             {
                 CommonLoggers.LogError($"Service terminated with error: {ex}"); //basic logging should be initialized already by now
+                gracefulShutdown = false;
             }
 
             Settings.Default.GracefulShutdownVPN =
-                true;
+                gracefulShutdown;
             Settings.Default.Save();
 
             CommonLoggers.LogInfo("The service is exiting");

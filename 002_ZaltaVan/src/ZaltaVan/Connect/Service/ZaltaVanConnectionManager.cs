@@ -483,6 +483,7 @@ public class ZaltaVanConnectionManager : IDisposable
             connectionState = ConnectionState;
             _bDisconnecting = false;
             _disconnectTimestamp = DateTime.MinValue;
+            _cancellationTokenDNS?.Cancel();
             _cancellationTokenDNS?.Dispose();
             dnsCancellationToken = new CancellationTokenSource();
             _cancellationTokenDNS = dnsCancellationToken;
@@ -502,16 +503,26 @@ public class ZaltaVanConnectionManager : IDisposable
 
         try
         {
+            // A previous connection's tunnel and totals are released before the new tunnel exists,
+            // since native events go to the newest tunnel.
             using (_syncLock.EnterScope())
             {
+                _tunnel?.Dispose();
                 _tunnel = new ZaltaVanTunnel(profileName, new ZaltaVanLogger(request.LogMessageCallback),
                     (WgbLogLevel)request.LogLevel, VirtualAdapterMode, request.UseAnalytics);
+                _tunnelStatistics = new ZaltaVanStatistics();
             }
 
             _logLevel = (WgbLogLevel)request.LogLevel;
             ConnectionTimeout = request.ConnectionTimeout;
             AutoReconnect = request.AutoReconnect;
             KillSwitchEnabled = request.KillSwitchEnabled;
+            // The new tunnel sets its own network lock, so a release from an earlier connection
+            // no longer stands in the way of preserving it.
+            lock (_preservationGate)
+            {
+                _preservedLockReleased = false;
+            }
             KillSwitchPreserveLock = request.KillSwitchPreserveLock;
 
             EndpointName = zaltaVanProfile.Endpoint;
@@ -603,6 +614,7 @@ public class ZaltaVanConnectionManager : IDisposable
     private void ConnectAsync(ZaltaVanProfile wr, ZaltaVanConnectionOptions connectionOptions,
         CancellationToken dnsCancellationToken)
     {
+        _connectionLoopCts?.Cancel();
         _connectionLoopCts?.Dispose();
         _connectionLoopCts = new CancellationTokenSource();
         var loopToken = _connectionLoopCts.Token;

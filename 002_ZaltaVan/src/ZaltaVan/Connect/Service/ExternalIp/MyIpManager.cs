@@ -1,9 +1,9 @@
 /*
  * Looks up the machine's public IP address and location on the thread pool and raises OnMyIpEvent
- * at most once for each WhatIsMyIp call. Each call replaces the previous cancellation source and
- * starts a new attempt loop; Cancel signals the current source, which stops its request and its
- * wait. The loop makes up to ten attempts 30 seconds apart. Missing fields are passed on as empty
- * strings, so subscribers never receive null.
+ * at most once for each WhatIsMyIp call. Each call cancels and replaces the previous cancellation
+ * source and starts a new attempt loop; Cancel signals the current source, which stops its request
+ * and its wait. The loop makes up to ten attempts 30 seconds apart. Missing fields are passed on as
+ * empty strings, so subscribers never receive null.
  */
 using System;
 using System.Net.Http;
@@ -44,12 +44,13 @@ namespace ZaltaVan.Connect.Service.ExternalIp
         public void WhatIsMyIp()
         {
             CommonLoggers.LogInfo("[MyIpManager] start getting external ip information");
-            // Any previous source is disposed and dropped before a new one is created; disposal
-            // failures are swallowed so a new lookup can always start.
+            // Any previous source is cancelled, disposed and dropped before a new one is created, so
+            // its loop stops; failures are swallowed so a new lookup can always start.
             if (_cancellationToken != null)
             {
                 try
                 {
+                    _cancellationToken.Cancel();
                     _cancellationToken.Dispose();
                 }
                 catch (Exception)
@@ -105,10 +106,10 @@ namespace ZaltaVan.Connect.Service.ExternalIp
                     }
 
                     // Wait with cancellation support; 30s delay between attempts
-                    await Task.Delay(30000, _cancellationToken.Token).ConfigureAwait(ConfigureAwaitOptions.SuppressThrowing);
+                    await Task.Delay(30000, token).ConfigureAwait(ConfigureAwaitOptions.SuppressThrowing);
                     i++;
                 }
-                while (i < 10 && !_cancellationToken.IsCancellationRequested);
+                while (i < 10 && !token.IsCancellationRequested);
             }, token);
         }
 
