@@ -1,5 +1,5 @@
 /*
- * Stand-in for ZaltaVan.Core.Native.EncryptedFile (001_ZaltaVanCore/src/Native/EncryptedFile.cs),
+ * Stand-in for ZaltaVan.Core.Native.EncryptedFile (ZaltaVan.Core/src/Native/EncryptedFile.cs),
  * which encrypts with Windows DPAPI in machine scope. DPAPI is a Windows host service and can't be
  * had here, so this class, compiled instead of it on other systems, encrypts with AES-GCM under a
  * machine key: 32 random bytes created on first use in /var/lib/zaltavan/machine.key, readable by
