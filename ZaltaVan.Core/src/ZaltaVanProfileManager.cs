@@ -131,13 +131,13 @@ namespace ZaltaVan.Core
             // Check that `myprof(1)` finds the same name than `myprof`
             if (currentProfileName.Length > 3 && currentProfileName.EndsWith(')'))
             {
-                int indexPeriod = currentProfileName.LastIndexOf('(');
-                if (indexPeriod > -1 &&
-                    indexPeriod < currentProfileName.Length &&
-                    indexPeriod <= (currentProfileName.Length - 3) &&
-                    int.TryParse(currentProfileName.Substring(indexPeriod + 1, currentProfileName.Length - indexPeriod - 2), out _))
+                int indexParenthesis = currentProfileName.LastIndexOf('(');
+                if (indexParenthesis > -1 &&
+                    indexParenthesis < currentProfileName.Length &&
+                    indexParenthesis <= (currentProfileName.Length - 3) &&
+                    int.TryParse(currentProfileName.Substring(indexParenthesis + 1, currentProfileName.Length - indexParenthesis - 2), out _))
                 {
-                    startName = currentProfileName.Substring(0, indexPeriod);
+                    startName = currentProfileName.Substring(0, indexParenthesis);
                 }
             }
 
@@ -153,11 +153,11 @@ namespace ZaltaVan.Core
             {
                 foreach (var profile in selectProfilesQuery)
                 {
-                    var indexPeriod = profile.LastIndexOf('(');
-                    if (indexPeriod > -1 &&
-                        indexPeriod < profile.Length &&
-                        indexPeriod <= (profile.Length - 3) &&
-                        int.TryParse(profile.Substring(indexPeriod + 1, profile.Length - indexPeriod - 2), out var profileNumber) &&
+                    var indexParenthesis = profile.LastIndexOf('(');
+                    if (indexParenthesis > -1 &&
+                        indexParenthesis < profile.Length &&
+                        indexParenthesis <= (profile.Length - 3) &&
+                        int.TryParse(profile.Substring(indexParenthesis + 1, profile.Length - indexParenthesis - 2), out var profileNumber) &&
                         profileNumber >= number)
                     {
                         number = profileNumber + 1;
@@ -221,19 +221,19 @@ namespace ZaltaVan.Core
             return profile;
         }
 
-        public void SaveProfileToFile(ZaltaVanProfile wr, string fileName)
+        public void SaveProfileToFile(ZaltaVanProfile profile, string fileName)
         {
-            wr.SaveToFile(fileName);
+            profile.SaveToFile(fileName);
         }
 
-        public void SaveProfileToFile(ZaltaVanProfile wr)
+        public void SaveProfileToFile(ZaltaVanProfile profile)
         {
-            wr.SaveToFile(GetProfilePath(wr.ProfileName));
+            profile.SaveToFile(GetProfilePath(profile.ProfileName));
         }
 
-        public void SaveProfile(ZaltaVanProfile wr)
+        public void SaveProfile(ZaltaVanProfile profile)
         {
-            SaveProfileToFile(wr);
+            SaveProfileToFile(profile);
         }
 
         public void EncryptDecryptProfiles(bool encrypt)

@@ -6,7 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using ZaltaVan.Core.Extensions;
 
-using sg = global::Sentry;
+using SentryLibrary = global::Sentry;
 
 namespace ZaltaVan.Core
 {
@@ -65,7 +65,7 @@ namespace ZaltaVan.Core
             }
             catch (Exception e)
             {
-                sg::SentrySdk.CaptureException(e);
+                SentryLibrary::SentrySdk.CaptureException(e);
             }
         }
 
@@ -133,7 +133,7 @@ namespace ZaltaVan.Core
 
         public bool Connected => _hTunnel != IntPtr.Zero && TunnelActive(_hTunnel);
 
-        public bool NetworLockEnabled
+        public bool NetworkLockEnabled
         {
             get => _hTunnel != 0 && GetNetworkLockMode(_hTunnel) == WgBoosterDll.WgbNetworkLockMode.WgbNetworkLockEnabled;
 
@@ -180,7 +180,7 @@ namespace ZaltaVan.Core
 
         public bool LastConnectPreservedNetworkLock { get; private set; }
 
-        public bool Connect(ZaltaVanProfile wr, ZaltaVanConnectionOptions connectionOptions)
+        public bool Connect(ZaltaVanProfile profile, ZaltaVanConnectionOptions connectionOptions)
         {
             LastError = ErrorSuccess;
             LastConnectPreservedNetworkLock = false;
@@ -188,25 +188,25 @@ namespace ZaltaVan.Core
                 _logger.Enabled = _logLevel != WgBoosterDll.WgbLogLevel.AppOnly;
             var wgInterface = new WgBoosterDll.WgbInterfaceEx
             {
-                private_key = wr?.PrivateKey,
-                address = wr?.Address,
-                dns = wr?.Dns,
-                mtu = wr?.Mtu,
-                listen_port = wr?.ListenPort,
-                script_timeout = wr?.ScriptExecTimeout,
-                pre_up = wr?.PreUpScript,
-                post_up = wr?.PostUpScript,
-                pre_down = wr?.PreDownScript,
-                post_down = wr?.PostDownScript
+                private_key = profile?.PrivateKey,
+                address = profile?.Address,
+                dns = profile?.Dns,
+                mtu = profile?.Mtu,
+                listen_port = profile?.ListenPort,
+                script_timeout = profile?.ScriptExecTimeout,
+                pre_up = profile?.PreUpScript,
+                post_up = profile?.PostUpScript,
+                pre_down = profile?.PreDownScript,
+                post_down = profile?.PostDownScript
             };
 
-            wgInterface.amnesia.Jc = wr?.Jc;
-            wgInterface.amnesia.Jmin = wr?.Jmin;
-            wgInterface.amnesia.Jmax = wr?.Jmax;
-            wgInterface.amnesia.Jd = wr?.Jd;
-            wgInterface.amnesia.Id = wr?.Id;
-            wgInterface.amnesia.Ip = wr?.Ip;
-            wgInterface.amnesia.Ib = wr?.Ib;
+            wgInterface.amnesia.Jc = profile?.Jc;
+            wgInterface.amnesia.Jmin = profile?.Jmin;
+            wgInterface.amnesia.Jmax = profile?.Jmax;
+            wgInterface.amnesia.Jd = profile?.Jd;
+            wgInterface.amnesia.Id = profile?.Id;
+            wgInterface.amnesia.Ip = profile?.Ip;
+            wgInterface.amnesia.Ib = profile?.Ib;
 
             if (connectionOptions.EnableJunkPackets)
             {
@@ -222,7 +222,7 @@ namespace ZaltaVan.Core
                 }
                 else
                 {
-                    if (string.IsNullOrEmpty(wr?.Jc) && string.IsNullOrEmpty(wr?.Jmin) && string.IsNullOrEmpty(wr?.Jmax) && string.IsNullOrEmpty(wr?.Jd))
+                    if (string.IsNullOrEmpty(profile?.Jc) && string.IsNullOrEmpty(profile?.Jmin) && string.IsNullOrEmpty(profile?.Jmax) && string.IsNullOrEmpty(profile?.Jd))
                     {
                         wgInterface.amnesia.Jc = connectionOptions.Jc.ToString();
                         wgInterface.amnesia.Jmin = connectionOptions.Jmin.ToString();
@@ -230,7 +230,7 @@ namespace ZaltaVan.Core
                         wgInterface.amnesia.Jd = connectionOptions.Jd.ToString();
                     }
 
-                    if (string.IsNullOrEmpty(wr?.Id) && string.IsNullOrEmpty(wr?.Ip) && string.IsNullOrEmpty(wr?.Ib))
+                    if (string.IsNullOrEmpty(profile?.Id) && string.IsNullOrEmpty(profile?.Ip) && string.IsNullOrEmpty(profile?.Ib))
                     {
                         wgInterface.amnesia.Id = connectionOptions.Id;
                         wgInterface.amnesia.Ip = connectionOptions.Ip;
@@ -239,35 +239,35 @@ namespace ZaltaVan.Core
                 }
             }
 
-            wgInterface.amnesia.S1 = wr?.S1;
-            wgInterface.amnesia.S2 = wr?.S2;
-            wgInterface.amnesia.S3 = wr?.S3;
-            wgInterface.amnesia.S4 = wr?.S4;
-            wgInterface.amnesia.H1 = wr?.H1;
-            wgInterface.amnesia.H2 = wr?.H2;
-            wgInterface.amnesia.H3 = wr?.H3;
-            wgInterface.amnesia.H4 = wr?.H4;
+            wgInterface.amnesia.S1 = profile?.S1;
+            wgInterface.amnesia.S2 = profile?.S2;
+            wgInterface.amnesia.S3 = profile?.S3;
+            wgInterface.amnesia.S4 = profile?.S4;
+            wgInterface.amnesia.H1 = profile?.H1;
+            wgInterface.amnesia.H2 = profile?.H2;
+            wgInterface.amnesia.H3 = profile?.H3;
+            wgInterface.amnesia.H4 = profile?.H4;
 
-            var endpoint = EndpointFallback.WithAddress(wr?.Endpoint, connectionOptions.FallbackIpAddress);
+            var endpoint = EndpointFallback.WithAddress(profile?.Endpoint, connectionOptions.FallbackIpAddress);
             var wgPeer = new WgBoosterDll.WgbPeer
             {
-                public_key = wr?.PeerKey,
-                preshared_key = wr?.PresharedKey,
-                allowed_ips = wr?.AllowedIPs,
+                public_key = profile?.PeerKey,
+                preshared_key = profile?.PresharedKey,
+                allowed_ips = profile?.AllowedIPs,
                 endpoint = endpoint,
-                persistent_keep_alive = (uint)(int.TryParse(wr?.PersistentKeepAlive, out var keepAlive) ? keepAlive : 0)
+                persistent_keep_alive = (uint)(int.TryParse(profile?.PersistentKeepAlive, out var keepAlive) ? keepAlive : 0)
             };
             var wgExtra = new WgBoosterDll.WgbExtraEx
             {
                 size = Marshal.SizeOf(typeof(WgBoosterDll.WgbExtraEx)),
-                allowed_apps = wr?.AllowedApps,
-                ignored_ips = wr?.DisallowedIPs,
-                disallowed_apps = wr?.DisallowedApps
+                allowed_apps = profile?.AllowedApps,
+                ignored_ips = profile?.DisallowedIPs,
+                disallowed_apps = profile?.DisallowedApps
             };
 
             if (connectionOptions.EnableSplitTunneling)
             {
-                if (connectionOptions.OverrideSplitTunneling || (string.IsNullOrEmpty(wr?.AllowedApps) && string.IsNullOrEmpty(wr?.DisallowedIPs) && string.IsNullOrEmpty(wr?.DisallowedApps) && ZaltaVanConfigValidator.IsDefaultAllowedIps(wr?.AllowedIPs)))
+                if (connectionOptions.OverrideSplitTunneling || (string.IsNullOrEmpty(profile?.AllowedApps) && string.IsNullOrEmpty(profile?.DisallowedIPs) && string.IsNullOrEmpty(profile?.DisallowedApps) && ZaltaVanConfigValidator.IsDefaultAllowedIps(profile?.AllowedIPs)))
                 {
                     wgPeer.allowed_ips = connectionOptions.AllowedIPs;
                     wgExtra.allowed_apps = connectionOptions.AllowedApps;
@@ -276,7 +276,7 @@ namespace ZaltaVan.Core
                 }
             }
 
-            if (connectionOptions.BypassLanTraffic || (wr != null && wr.BypassLanTraffic.IsTrue()))
+            if (connectionOptions.BypassLanTraffic || (profile != null && profile.BypassLanTraffic.IsTrue()))
             {
                 if (!string.IsNullOrEmpty(wgExtra.ignored_ips))
                     wgExtra.ignored_ips += ",";
@@ -289,10 +289,10 @@ namespace ZaltaVan.Core
                 wgExtra.allowed_apps += ",ZaltaVanConnectService," + Native.ApplicationEx.AppName;
             }
 
-            wgExtra.socks5.proxy = wr?.Socks5Proxy;
-            wgExtra.socks5.username = wr?.Socks5ProxyUsername;
-            wgExtra.socks5.password = wr?.Socks5ProxyPassword;
-            wgExtra.socks5.all_traffic = wr?.Socks5ProxyAllTraffic;
+            wgExtra.socks5.proxy = profile?.Socks5Proxy;
+            wgExtra.socks5.username = profile?.Socks5ProxyUsername;
+            wgExtra.socks5.password = profile?.Socks5ProxyPassword;
+            wgExtra.socks5.all_traffic = profile?.Socks5ProxyAllTraffic;
             wgExtra.socks5.proxy = EndpointFallback.WithAddress(wgExtra.socks5.proxy,
                 connectionOptions.FallbackSocks5ProxyAddress);
             

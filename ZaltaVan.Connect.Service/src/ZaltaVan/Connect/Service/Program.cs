@@ -196,9 +196,9 @@ namespace ZaltaVan.Connect.Service
 
                 services.AddSingleton(gracefulShutdownOptions);
                 
-                services.AddSingleton<ZaltaVanConnectService>().Configure<ConsoleLifetimeOptions>(sp =>
+                services.AddSingleton<ZaltaVanConnectService>().Configure<ConsoleLifetimeOptions>(options =>
                 {
-                    sp.SuppressStatusMessages = true;
+                    options.SuppressStatusMessages = true;
                 });
                 
                 services.AddHostedService<WindowsBackgroundService>();

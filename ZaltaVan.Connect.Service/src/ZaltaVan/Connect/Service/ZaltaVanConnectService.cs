@@ -908,7 +908,7 @@ public sealed class ZaltaVanConnectService
     /// reads Properties.Settings.Default directly, so it reflects the values loaded by Connect's
     /// Reload.
     /// </summary>
-    private void LogConnection(ZaltaVanProfile wrProfile, string fallbackIpAddress = null, string fallbackSocks5ProxyAddress = null)
+    private void LogConnection(ZaltaVanProfile profile, string fallbackIpAddress = null, string fallbackSocks5ProxyAddress = null)
     {
         if (fallbackIpAddress != null)
         {
@@ -916,18 +916,18 @@ public sealed class ZaltaVanConnectService
         }
         else
         {
-            CommonLoggers.LogZaltaVanMessage($"Connecting to remote peer using {wrProfile.ProfileName}, endpoint={wrProfile.Endpoint}");
+            CommonLoggers.LogZaltaVanMessage($"Connecting to remote peer using {profile.ProfileName}, endpoint={profile.Endpoint}");
         }
 
-        if (!string.IsNullOrEmpty(wrProfile.Socks5Proxy))
+        if (!string.IsNullOrEmpty(profile.Socks5Proxy))
         {
             if (fallbackSocks5ProxyAddress != null)
             {
-                CommonLoggers.LogZaltaVanMessage($"Using SOCKS5 proxy: {wrProfile.Socks5Proxy}, preserved address={fallbackSocks5ProxyAddress}");
+                CommonLoggers.LogZaltaVanMessage($"Using SOCKS5 proxy: {profile.Socks5Proxy}, preserved address={fallbackSocks5ProxyAddress}");
             }
             else
             {
-                CommonLoggers.LogZaltaVanMessage($"Using SOCKS5 proxy: {wrProfile.Socks5Proxy}");
+                CommonLoggers.LogZaltaVanMessage($"Using SOCKS5 proxy: {profile.Socks5Proxy}");
             }
         }
 
@@ -942,9 +942,9 @@ public sealed class ZaltaVanConnectService
 
         // A non-null profile value takes precedence over the global setting; only when the profile
         // leaves it unset is the global flag reported.
-        if (wrProfile.VirtualAdapterMode is not null)
+        if (profile.VirtualAdapterMode is not null)
         {
-            if (wrProfile.VirtualAdapterMode.IsTrue())
+            if (profile.VirtualAdapterMode.IsTrue())
             {
                 CommonLoggers.LogZaltaVanMessage("Using virtual adapter mode (profile)");
             }
@@ -965,9 +965,9 @@ public sealed class ZaltaVanConnectService
             }
         }
 
-        if (wrProfile.BypassLanTraffic is not null)
+        if (profile.BypassLanTraffic is not null)
         {
-            if (wrProfile.BypassLanTraffic.IsTrue())
+            if (profile.BypassLanTraffic.IsTrue())
             {
                 CommonLoggers.LogZaltaVanMessage("BypassLanTraffic is on (profile)");
             }
@@ -1003,10 +1003,10 @@ public sealed class ZaltaVanConnectService
             {
                 globalSplitTunneling = true;
             }
-            else if (string.IsNullOrEmpty(wrProfile.AllowedApps)
-                     && string.IsNullOrEmpty(wrProfile.DisallowedIPs)
-                     && string.IsNullOrEmpty(wrProfile.DisallowedApps)
-                     && ZaltaVanConfigValidator.IsDefaultAllowedIps(wrProfile.AllowedIPs))
+            else if (string.IsNullOrEmpty(profile.AllowedApps)
+                     && string.IsNullOrEmpty(profile.DisallowedIPs)
+                     && string.IsNullOrEmpty(profile.DisallowedApps)
+                     && ZaltaVanConfigValidator.IsDefaultAllowedIps(profile.AllowedIPs))
             {
                 globalSplitTunneling = true;
             }
@@ -1023,24 +1023,24 @@ public sealed class ZaltaVanConnectService
         else
         {
             CommonLoggers.LogZaltaVanMessage("Using split-tunneling from profile:");
-            if (!string.IsNullOrEmpty(wrProfile.AllowedIPs))
+            if (!string.IsNullOrEmpty(profile.AllowedIPs))
             {
-                CommonLoggers.LogZaltaVanMessage($"AllowedIPs={wrProfile.AllowedIPs}");
+                CommonLoggers.LogZaltaVanMessage($"AllowedIPs={profile.AllowedIPs}");
             }
 
-            if (!string.IsNullOrEmpty(wrProfile.DisallowedIPs))
+            if (!string.IsNullOrEmpty(profile.DisallowedIPs))
             {
-                CommonLoggers.LogZaltaVanMessage($"DisallowedIPs={wrProfile.DisallowedIPs}");
+                CommonLoggers.LogZaltaVanMessage($"DisallowedIPs={profile.DisallowedIPs}");
             }
 
-            if (!string.IsNullOrEmpty(wrProfile.AllowedApps))
+            if (!string.IsNullOrEmpty(profile.AllowedApps))
             {
-                CommonLoggers.LogZaltaVanMessage($"AllowedApps={wrProfile.AllowedApps}");
+                CommonLoggers.LogZaltaVanMessage($"AllowedApps={profile.AllowedApps}");
             }
 
-            if (!string.IsNullOrEmpty(wrProfile.DisallowedApps))
+            if (!string.IsNullOrEmpty(profile.DisallowedApps))
             {
-                CommonLoggers.LogZaltaVanMessage($"DisallowedApps={wrProfile.DisallowedApps}");
+                CommonLoggers.LogZaltaVanMessage($"DisallowedApps={profile.DisallowedApps}");
             }
         }
 
@@ -1067,17 +1067,17 @@ public sealed class ZaltaVanConnectService
             }
             else
             {
-                if (string.IsNullOrEmpty(wrProfile?.Jc)
-                    && string.IsNullOrEmpty(wrProfile?.Jmin)
-                    && string.IsNullOrEmpty(wrProfile?.Jmax)
-                    && string.IsNullOrEmpty(wrProfile?.Jd))
+                if (string.IsNullOrEmpty(profile?.Jc)
+                    && string.IsNullOrEmpty(profile?.Jmin)
+                    && string.IsNullOrEmpty(profile?.Jmax)
+                    && string.IsNullOrEmpty(profile?.Jd))
                 {
                     globalJunkPackets = true;
                 }
 
-                if (string.IsNullOrEmpty(wrProfile?.Id)
-                    && string.IsNullOrEmpty(wrProfile?.Ip)
-                    && string.IsNullOrEmpty(wrProfile?.Ib))
+                if (string.IsNullOrEmpty(profile?.Id)
+                    && string.IsNullOrEmpty(profile?.Ip)
+                    && string.IsNullOrEmpty(profile?.Ib))
                 {
                     globalProtocolMasking = true;
                 }
@@ -1095,10 +1095,10 @@ public sealed class ZaltaVanConnectService
         else
         {
             CommonLoggers.LogZaltaVanMessage("Using the Junk Packets settings from the profile.");
-            CommonLoggers.LogZaltaVanMessage($"Jc={wrProfile?.Jc}");
-            CommonLoggers.LogZaltaVanMessage($"Jmin={wrProfile?.Jmin}");
-            CommonLoggers.LogZaltaVanMessage($"Jmax={wrProfile?.Jmax}");
-            CommonLoggers.LogZaltaVanMessage($"Jd={wrProfile?.Jd}");
+            CommonLoggers.LogZaltaVanMessage($"Jc={profile?.Jc}");
+            CommonLoggers.LogZaltaVanMessage($"Jmin={profile?.Jmin}");
+            CommonLoggers.LogZaltaVanMessage($"Jmax={profile?.Jmax}");
+            CommonLoggers.LogZaltaVanMessage($"Jd={profile?.Jd}");
         }
         
         if (globalProtocolMasking)
@@ -1111,131 +1111,131 @@ public sealed class ZaltaVanConnectService
         else
         {
             CommonLoggers.LogZaltaVanMessage("Using the Protocol Masking from the profile.");
-            CommonLoggers.LogZaltaVanMessage($"Id={wrProfile?.Id}");
-            CommonLoggers.LogZaltaVanMessage($"Ip={wrProfile?.Ip}");
-            CommonLoggers.LogZaltaVanMessage($"Ib={wrProfile?.Ib}");
+            CommonLoggers.LogZaltaVanMessage($"Id={profile?.Id}");
+            CommonLoggers.LogZaltaVanMessage($"Ip={profile?.Ip}");
+            CommonLoggers.LogZaltaVanMessage($"Ib={profile?.Ib}");
         }
 
         // The remaining profile fields are logged one per line, and only when non-empty. SOCKS5
         // credentials are replaced with a fixed mask, so their values never reach the log.
-        if (!string.IsNullOrEmpty(wrProfile?.Address))
+        if (!string.IsNullOrEmpty(profile?.Address))
         {
-            CommonLoggers.LogInfo("Address=" + wrProfile.Address, LoggerName);
+            CommonLoggers.LogInfo("Address=" + profile.Address, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.Dns))
+        if (!string.IsNullOrEmpty(profile?.Dns))
         {
-            CommonLoggers.LogInfo("DNS=" + wrProfile.Dns, LoggerName);
+            CommonLoggers.LogInfo("DNS=" + profile.Dns, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.ListenPort))
+        if (!string.IsNullOrEmpty(profile?.ListenPort))
         {
-            CommonLoggers.LogInfo("ListenPort=" + wrProfile.ListenPort, LoggerName);
+            CommonLoggers.LogInfo("ListenPort=" + profile.ListenPort, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.Mtu))
+        if (!string.IsNullOrEmpty(profile?.Mtu))
         {
-            CommonLoggers.LogInfo("MTU=" + wrProfile.Mtu, null);
+            CommonLoggers.LogInfo("MTU=" + profile.Mtu, null);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.ScriptExecTimeout))
+        if (!string.IsNullOrEmpty(profile?.ScriptExecTimeout))
         {
-            CommonLoggers.LogInfo("ScriptExecTimeout=" + wrProfile.ScriptExecTimeout, LoggerName);
+            CommonLoggers.LogInfo("ScriptExecTimeout=" + profile.ScriptExecTimeout, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.PreUpScript))
+        if (!string.IsNullOrEmpty(profile?.PreUpScript))
         {
-            CommonLoggers.LogInfo("PreUp=" + wrProfile.PreUpScript, LoggerName);
+            CommonLoggers.LogInfo("PreUp=" + profile.PreUpScript, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.PostUpScript))
+        if (!string.IsNullOrEmpty(profile?.PostUpScript))
         {
-            CommonLoggers.LogInfo("PostUp=" + wrProfile.PostUpScript, LoggerName);
+            CommonLoggers.LogInfo("PostUp=" + profile.PostUpScript, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.PreDownScript))
+        if (!string.IsNullOrEmpty(profile?.PreDownScript))
         {
-            CommonLoggers.LogInfo("PreDown=" + wrProfile.PreDownScript, LoggerName);
+            CommonLoggers.LogInfo("PreDown=" + profile.PreDownScript, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.PostDownScript))
+        if (!string.IsNullOrEmpty(profile?.PostDownScript))
         {
-            CommonLoggers.LogInfo("PostDown=" + wrProfile.PostDownScript, LoggerName);
+            CommonLoggers.LogInfo("PostDown=" + profile.PostDownScript, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.S1))
+        if (!string.IsNullOrEmpty(profile?.S1))
         {
-            CommonLoggers.LogInfo("S1=" + wrProfile.S1, LoggerName);
+            CommonLoggers.LogInfo("S1=" + profile.S1, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.S2))
+        if (!string.IsNullOrEmpty(profile?.S2))
         {
-            CommonLoggers.LogInfo("S2=" + wrProfile.S2, LoggerName);
+            CommonLoggers.LogInfo("S2=" + profile.S2, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.S3))
+        if (!string.IsNullOrEmpty(profile?.S3))
         {
-            CommonLoggers.LogInfo("S3=" + wrProfile.S3, LoggerName);
+            CommonLoggers.LogInfo("S3=" + profile.S3, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.S4))
+        if (!string.IsNullOrEmpty(profile?.S4))
         {
-            CommonLoggers.LogInfo("S4=" + wrProfile.S4, LoggerName);
+            CommonLoggers.LogInfo("S4=" + profile.S4, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.H1))
+        if (!string.IsNullOrEmpty(profile?.H1))
         {
-            CommonLoggers.LogInfo("H1=" + wrProfile.H1, LoggerName);
+            CommonLoggers.LogInfo("H1=" + profile.H1, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.H2))
+        if (!string.IsNullOrEmpty(profile?.H2))
         {
-            CommonLoggers.LogInfo("H2=" + wrProfile.H2, LoggerName);
+            CommonLoggers.LogInfo("H2=" + profile.H2, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.H3))
+        if (!string.IsNullOrEmpty(profile?.H3))
         {
-            CommonLoggers.LogInfo("H3=" + wrProfile.H3, LoggerName);
+            CommonLoggers.LogInfo("H3=" + profile.H3, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.H4))
+        if (!string.IsNullOrEmpty(profile?.H4))
         {
-            CommonLoggers.LogInfo("H4=" + wrProfile.H4, LoggerName);
+            CommonLoggers.LogInfo("H4=" + profile.H4, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.BypassLanTraffic))
+        if (!string.IsNullOrEmpty(profile?.BypassLanTraffic))
         {
-            CommonLoggers.LogInfo("BypassLanTraffic=" + wrProfile.BypassLanTraffic, LoggerName);
+            CommonLoggers.LogInfo("BypassLanTraffic=" + profile.BypassLanTraffic, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.VirtualAdapterMode))
+        if (!string.IsNullOrEmpty(profile?.VirtualAdapterMode))
         {
-            CommonLoggers.LogInfo("VirtualAdapterMode=" + wrProfile.VirtualAdapterMode, LoggerName);
+            CommonLoggers.LogInfo("VirtualAdapterMode=" + profile.VirtualAdapterMode, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.PersistentKeepAlive))
+        if (!string.IsNullOrEmpty(profile?.PersistentKeepAlive))
         {
-            CommonLoggers.LogInfo("PersistentKeepAlive=" + wrProfile.PersistentKeepAlive, LoggerName);
+            CommonLoggers.LogInfo("PersistentKeepAlive=" + profile.PersistentKeepAlive, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.Socks5Proxy))
+        if (!string.IsNullOrEmpty(profile?.Socks5Proxy))
         {
-            CommonLoggers.LogInfo("Socks5Proxy=" + wrProfile.Socks5Proxy, LoggerName);
+            CommonLoggers.LogInfo("Socks5Proxy=" + profile.Socks5Proxy, LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.Socks5ProxyUsername))
+        if (!string.IsNullOrEmpty(profile?.Socks5ProxyUsername))
         {
             CommonLoggers.LogInfo("Socks5ProxyUsername=xxxxxxxx", LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.Socks5ProxyPassword))
+        if (!string.IsNullOrEmpty(profile?.Socks5ProxyPassword))
         {
             CommonLoggers.LogInfo("Socks5ProxyPassword=xxxxxxxx", LoggerName);
         }
 
-        if (!string.IsNullOrEmpty(wrProfile?.Socks5ProxyAllTraffic))
+        if (!string.IsNullOrEmpty(profile?.Socks5ProxyAllTraffic))
         {
-            CommonLoggers.LogInfo("Socks5ProxyAllTraffic=" + wrProfile.Socks5ProxyAllTraffic, LoggerName);
+            CommonLoggers.LogInfo("Socks5ProxyAllTraffic=" + profile.Socks5ProxyAllTraffic, LoggerName);
         }
     }
 
@@ -1489,7 +1489,7 @@ public sealed class ZaltaVanConnectService
         {
             if (_connection != null)
             {
-                _connection.NetworLockEnabled = false;
+                _connection.NetworkLockEnabled = false;
             }
             else
             {

@@ -38,7 +38,7 @@ public class ZaltaVanConnectionManager : IDisposable
     private volatile bool _suspending;
     private readonly object _preservationGate = new();
     private bool _preservedLockReleased;
-    private CancellationTokenSource _cancellationTokenDNS;
+    private CancellationTokenSource _dnsCancellationTokenSource;
     private CancellationTokenSource _connectionLoopCts;
     private Task _connectionLoopTask;
     private bool _retryableTunnelError;
@@ -55,7 +55,7 @@ public class ZaltaVanConnectionManager : IDisposable
         _tunnelStatistics = new ZaltaVanStatistics();
         ConnectionState = default;
         _tunnelEvent = new AutoResetEvent(false);
-        _cancellationTokenDNS = new CancellationTokenSource();
+        _dnsCancellationTokenSource = new CancellationTokenSource();
     }
 
     public ZaltaVanStatistics TunnelStatistics
@@ -417,7 +417,7 @@ public class ZaltaVanConnectionManager : IDisposable
         {
             if (_tunnel != null)
             {
-                return _tunnel.NetworLockEnabled;
+                return _tunnel.NetworkLockEnabled;
             }
         }
 
@@ -433,14 +433,14 @@ public class ZaltaVanConnectionManager : IDisposable
             // is released directly as well.
             if (_tunnel != null)
             {
-                _tunnel.NetworLockEnabled = false;
+                _tunnel.NetworkLockEnabled = false;
             }
 
             ZaltaVanTunnel.EnableNetworkLock(false);
         }
     }
 
-    public bool NetworLockEnabled
+    public bool NetworkLockEnabled
     {
         get
         {
@@ -455,7 +455,7 @@ public class ZaltaVanConnectionManager : IDisposable
             {
                 if (_tunnel != null)
                 {
-                    _tunnel.NetworLockEnabled = value;
+                    _tunnel.NetworkLockEnabled = value;
                     return;
                 }
 
@@ -477,16 +477,16 @@ public class ZaltaVanConnectionManager : IDisposable
         var bRetCode = false;
         WSTunnelConnectionState connectionState;
 
-        CancellationTokenSource dnsCancellationToken;
+        CancellationTokenSource dnsCancellationTokenSource;
         using (_syncLock.EnterScope())
         {
             connectionState = ConnectionState;
             _bDisconnecting = false;
             _disconnectTimestamp = DateTime.MinValue;
-            _cancellationTokenDNS?.Cancel();
-            _cancellationTokenDNS?.Dispose();
-            dnsCancellationToken = new CancellationTokenSource();
-            _cancellationTokenDNS = dnsCancellationToken;
+            _dnsCancellationTokenSource?.Cancel();
+            _dnsCancellationTokenSource?.Dispose();
+            dnsCancellationTokenSource = new CancellationTokenSource();
+            _dnsCancellationTokenSource = dnsCancellationTokenSource;
         }
 
         ProfileName = profileName;
@@ -586,7 +586,7 @@ public class ZaltaVanConnectionManager : IDisposable
 
             ConnectionState = WSTunnelConnectionState.Connecting;
 
-            ConnectAsync(zaltaVanProfile, connectionOptions, dnsCancellationToken.Token);
+            ConnectAsync(zaltaVanProfile, connectionOptions, dnsCancellationTokenSource.Token);
 
             bRetCode = true;
         }
@@ -611,7 +611,7 @@ public class ZaltaVanConnectionManager : IDisposable
         return bRetCode;
     }
 
-    private void ConnectAsync(ZaltaVanProfile wr, ZaltaVanConnectionOptions connectionOptions,
+    private void ConnectAsync(ZaltaVanProfile profile, ZaltaVanConnectionOptions connectionOptions,
         CancellationToken dnsCancellationToken)
     {
         _connectionLoopCts?.Cancel();
@@ -633,7 +633,7 @@ public class ZaltaVanConnectionManager : IDisposable
                 var bTunnelConnected = false;
                 var bExitLoop = false;
                 var bDnsResolutionErrorReported = false;
-                var bDnsResolutionErrorReported2 = false;
+                var bReconnectDnsResolutionErrorReported = false;
 
                 // tight loop till success
                 var sleepTimeout = 200;
@@ -644,10 +644,10 @@ public class ZaltaVanConnectionManager : IDisposable
                 var currentConnectionState = ConnectionState;
 
                 var mutexOwned = false;
-                using var _ = new ConnectionMutex();
+                using var mutex = new ConnectionMutex();
                 try
                 {
-                    _.OpenMutex();
+                    mutex.OpenMutex();
                 }
                 catch (Exception)
                 {
@@ -682,7 +682,7 @@ public class ZaltaVanConnectionManager : IDisposable
                                 break;
 
                             case WgbTunnelEventType.DLL_TUNNEL_DISCONNECTED:
-                                bDnsResolutionErrorReported2 = false;
+                                bReconnectDnsResolutionErrorReported = false;
                                 if (ConnectionState != WSTunnelConnectionState.Disconnected &&
                                     ConnectionState != WSTunnelConnectionState.Quarantined && !_bDisconnecting)
                                 {
@@ -785,7 +785,7 @@ public class ZaltaVanConnectionManager : IDisposable
                         {
                             try
                             {
-                                if (!_.Acquire())
+                                if (!mutex.Acquire())
                                 {
                                     mutexOwned = false;
                                 }
@@ -899,7 +899,7 @@ public class ZaltaVanConnectionManager : IDisposable
                             {
                                 var attemptKillSwitchPolicy = KillSwitchPolicy();
                                 connectionOptions.KillSwitchEnabled = attemptKillSwitchPolicy.Enabled;
-                                bTunnelConnected = tunnel.Connect(wr, connectionOptions);
+                                bTunnelConnected = tunnel.Connect(profile, connectionOptions);
                                 observedKillSwitchVersion = attemptKillSwitchPolicy.Version;
                             }
                             catch (Exception e)
@@ -975,14 +975,14 @@ public class ZaltaVanConnectionManager : IDisposable
                             }
                         }
 
-                        // Observed in the main loop, not under a lock: NetworLockEnabled takes
+                        // Observed in the main loop, not under a lock: NetworkLockEnabled takes
                         // _syncLock itself.
                         var killSwitchPolicy = KillSwitchPolicy();
                         if (bTunnelConnected && killSwitchPolicy.Version != observedKillSwitchVersion)
                         {
                             try
                             {
-                                tunnel.NetworLockEnabled = killSwitchPolicy.Enabled;
+                                tunnel.NetworkLockEnabled = killSwitchPolicy.Enabled;
                                 observedKillSwitchVersion = killSwitchPolicy.Version;
                                 // Clear a previous applicator fault only once the snapshot has
                                 // been accepted by this running generation.
@@ -1035,11 +1035,11 @@ public class ZaltaVanConnectionManager : IDisposable
                                             catch (Exception e)
                                             {
                                                 ReconnectEndpointAddress = null;
-                                                if (!bDnsResolutionErrorReported2)
+                                                if (!bReconnectDnsResolutionErrorReported)
                                                 {
                                                     CommonLoggers.LogInfo(
                                                         $"[ConnectionLoop] reconnect - GetHostByEndpoint({ReconnectEndpoint}) exception. error={e.Message}");
-                                                    bDnsResolutionErrorReported2 = true;
+                                                    bReconnectDnsResolutionErrorReported = true;
                                                 }
                                             }
                                         }
@@ -1146,7 +1146,7 @@ public class ZaltaVanConnectionManager : IDisposable
                         {
                             try
                             {
-                                _.Release();
+                                mutex.Release();
                             }
                             catch (Exception)
                             {
@@ -1319,7 +1319,7 @@ public class ZaltaVanConnectionManager : IDisposable
 
         Task connectionLoopTask;
         CancellationTokenSource connectionLoopCts;
-        CancellationTokenSource dnsCancellationToken;
+        CancellationTokenSource dnsCancellationTokenSource;
         ZaltaVanTunnel tunnel;
 
         using (_syncLock.EnterScope())
@@ -1327,12 +1327,12 @@ public class ZaltaVanConnectionManager : IDisposable
             _disposed = true;
             connectionLoopTask = _connectionLoopTask;
             connectionLoopCts = _connectionLoopCts;
-            dnsCancellationToken = _cancellationTokenDNS;
+            dnsCancellationTokenSource = _dnsCancellationTokenSource;
             tunnel = _tunnel;
         }
 
         connectionLoopCts?.Cancel();
-        dnsCancellationToken?.Cancel();
+        dnsCancellationTokenSource?.Cancel();
 
         // A worker may be blocked in the between-attempt wait; wake it so it can observe
         // cancellation.
@@ -1348,11 +1348,11 @@ public class ZaltaVanConnectionManager : IDisposable
         var completed = connectionLoopTask?.IsCompleted ?? true;
         // Dispose() may run on the connection loop task itself; waiting for that task
         // from within it would never complete.
-        var waitingThreadOwnsControllerLock =
+        var disposingOnConnectionLoop =
             connectionLoopTask is not null &&
             !completed &&
             Task.CurrentId == connectionLoopTask.Id;
-        if (connectionLoopTask is not null && !completed && !waitingThreadOwnsControllerLock)
+        if (connectionLoopTask is not null && !completed && !disposingOnConnectionLoop)
         {
             try
             {
@@ -1364,7 +1364,7 @@ public class ZaltaVanConnectionManager : IDisposable
             }
         }
 
-        if (!completed && !waitingThreadOwnsControllerLock)
+        if (!completed && !disposingOnConnectionLoop)
         {
             CommonLoggers.LogError("Timed out waiting for connection loop shutdown before disposing tunnel resources.");
         }
@@ -1373,12 +1373,12 @@ public class ZaltaVanConnectionManager : IDisposable
         {
             _connectionLoopTask = null;
             _connectionLoopCts = null;
-            _cancellationTokenDNS = null;
+            _dnsCancellationTokenSource = null;
             _tunnel = null;
         }
 
         connectionLoopCts?.Dispose();
-        dnsCancellationToken?.Dispose();
+        dnsCancellationTokenSource?.Dispose();
         try
         {
             tunnel?.Dispose();

@@ -32,11 +32,11 @@ namespace ZaltaVan.Connect.Service.ExternalIp
         /// <summary>
         /// Holds the source for the current lookup: Cancel signals it and WhatIsMyIp replaces it.
         /// </summary>
-        private CancellationTokenSource? _cancellationToken = null;
+        private CancellationTokenSource? _cancellationTokenSource = null;
 
         public void Cancel()
         {
-            _cancellationToken?.Cancel();
+            _cancellationTokenSource?.Cancel();
         }
 
         public event MyIpEventHandler? OnMyIpEvent;
@@ -46,22 +46,22 @@ namespace ZaltaVan.Connect.Service.ExternalIp
             CommonLoggers.LogInfo("[MyIpManager] start getting external ip information");
             // Any previous source is cancelled, disposed and dropped before a new one is created, so
             // its loop stops; failures are swallowed so a new lookup can always start.
-            if (_cancellationToken != null)
+            if (_cancellationTokenSource != null)
             {
                 try
                 {
-                    _cancellationToken.Cancel();
-                    _cancellationToken.Dispose();
+                    _cancellationTokenSource.Cancel();
+                    _cancellationTokenSource.Dispose();
                 }
                 catch (Exception)
                 {
                 }
-                _cancellationToken = null;
+                _cancellationTokenSource = null;
             }
 
-            _cancellationToken = new CancellationTokenSource();
+            _cancellationTokenSource = new CancellationTokenSource();
 
-            var token = _cancellationToken.Token;    // Get the token outside the clojure. Throws an exception if the source has been disposed. 
+            var token = _cancellationTokenSource.Token;    // Get the token outside the closure. Throws an exception if the source has been disposed. 
 
             _ = Task.Run(async () =>
             {

@@ -118,20 +118,20 @@ namespace ZaltaVan.Connect.Service.Grpc
                 // Stays null unless the client set the field, so the empty default of an unset
                 // proto string is never taken as a profile name.
                 string? reconnectProfile = null;
-                bool? releaseNetworkLock = null;
+                bool? preserveNetworkLock = null;
                 if (request.HasReconnectProfile)
                 {
                     reconnectProfile = request.ReconnectProfile;
                 }
 
-                // Releasing the network lock is requested only for a disconnect followed by a
+                // Preserving the network lock is requested only for a disconnect followed by a
                 // reconnect while the kill switch is enabled; in every other case null is passed.
                 if (reconnectProfile != null && _connectService?.KillSwitchEnabled == true)
                 {
-                    releaseNetworkLock = true;
+                    preserveNetworkLock = true;
                 }
 
-                var status = _connectService.Disconnect(request.Profile, releaseNetworkLock, reconnectProfile);
+                var status = _connectService.Disconnect(request.Profile, preserveNetworkLock, reconnectProfile);
 
                 response.Status = (int)status;
             }

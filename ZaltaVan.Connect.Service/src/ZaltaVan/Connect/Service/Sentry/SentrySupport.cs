@@ -16,23 +16,23 @@ namespace ZaltaVan.Connect.Service.Sentry
 
         public static void InitSentrySupport()
         {
-            var esCachedFolder = Path.Combine(ApplicationEx.AppConfigFolderPath, ApplicationEx.InternalName, "Sentry");
-            var ampCachedFolder = Path.Combine(ApplicationEx.AppConfigFolderPath, "wgbooster", "Sentry");
+            var serviceSentryCacheFolder = Path.Combine(ApplicationEx.AppConfigFolderPath, ApplicationEx.InternalName, "Sentry");
+            var wgboosterSentryCacheFolder = Path.Combine(ApplicationEx.AppConfigFolderPath, "wgbooster", "Sentry");
             try
             {
-                if (!Directory.Exists(esCachedFolder))
+                if (!Directory.Exists(serviceSentryCacheFolder))
                 {
-                    Directory.CreateDirectory(esCachedFolder);
+                    Directory.CreateDirectory(serviceSentryCacheFolder);
                 }
 
-                if (Directory.Exists(ampCachedFolder))
+                if (Directory.Exists(wgboosterSentryCacheFolder))
                 {
-                    Directory.Delete(ampCachedFolder, true);
+                    Directory.Delete(wgboosterSentryCacheFolder, true);
                 }
 
-                if (!Directory.Exists(ampCachedFolder))
+                if (!Directory.Exists(wgboosterSentryCacheFolder))
                 {
-                    Directory.CreateDirectory(ampCachedFolder);
+                    Directory.CreateDirectory(wgboosterSentryCacheFolder);
                 }
             }
             catch (Exception ex)
@@ -59,9 +59,9 @@ namespace ZaltaVan.Connect.Service.Sentry
                 });
             });
 
-            AppDomain.CurrentDomain.UnhandledException += (s, ex) =>
+            AppDomain.CurrentDomain.UnhandledException += (s, e) =>
             {
-                if (ex.ExceptionObject is not Exception exception)
+                if (e.ExceptionObject is not Exception exception)
                 {
                     return;
                 }
@@ -71,14 +71,14 @@ namespace ZaltaVan.Connect.Service.Sentry
                 SentrySdk.Flush(TimeSpan.FromSeconds(2));
             };
 
-            TaskScheduler.UnobservedTaskException += (s, ex) =>
+            TaskScheduler.UnobservedTaskException += (s, e) =>
             {
-                if (!IsSystemOutOfMemoryException(ex.Exception))
+                if (!IsSystemOutOfMemoryException(e.Exception))
                 {
-                    SentryDiagnostics.AttachToCurrentScope(ex.Exception);
-                    SentrySdk.CaptureException(ex.Exception);
+                    SentryDiagnostics.AttachToCurrentScope(e.Exception);
+                    SentrySdk.CaptureException(e.Exception);
                 }
-                ex.SetObserved(); // Prevent finalizer thread crash
+                e.SetObserved(); // Prevent finalizer thread crash
             };
 
             _isSentryInitialized = true;
