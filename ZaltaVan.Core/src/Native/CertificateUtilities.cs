@@ -10,7 +10,7 @@ namespace ZaltaVan.Core.Native {
         private static readonly Guid WINTRUST_ACTION_GENERIC_VERIFY_V2 =
             new Guid("{00AAC56B-CD44-11d0-8CC2-00C04FC295EE}");
         private const int WTD_UI_NONE = 2;
-        private const int WTD_REVOKE_NONE = 0000;
+        private const int WTD_REVOKE_NONE = 0;
         private const int WTD_CHOICE_FILE = 1;
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
@@ -95,8 +95,7 @@ namespace ZaltaVan.Core.Native {
 
         public static bool IsFileSigned(string filePath)
         {
-            var x = WinVerifyTrust(filePath);
-            return x == 0L;
+            return WinVerifyTrust(filePath) == 0L;
         }
     }
 }

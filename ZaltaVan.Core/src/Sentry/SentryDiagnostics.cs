@@ -124,7 +124,7 @@ public static class SentryDiagnostics
                 // as a percentage of heap size — a large value here is the
                 // classic "can't find a contiguous free region" OOM signature
                 // even when total heap size is modest.
-                GcFragmentationPercent = (gc.FragmentedBytes * 100.0) / Math.Max(1.0, (double)gc.HeapSizeBytes),
+                GcFragmentationPercent = (gc.FragmentedBytes * 100.0) / Math.Max(1.0, gc.HeapSizeBytes),
             };
         }
         catch

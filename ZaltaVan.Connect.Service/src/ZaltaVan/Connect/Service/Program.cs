@@ -43,7 +43,7 @@ namespace ZaltaVan.Connect.Service
                 "Starting ZaltaVan Secure Connect VPN Service v=" +
                 ApplicationEx.AppVersionString);
 
-            // WRS-235: surface whether the Win7 CoreCLR hosting fix is active - without it the .NET 10
+            // Surface whether the Win7 CoreCLR hosting fix is active - without it the .NET 10
             // runtime fails to initialize on Win7 SP1 with 0x80131506 (no managed code at all).
             CommonLoggers.LogInfo("Win7 CoreCLR fix: " + Win7CoreClrFix.Describe());
             if (Win7CoreClrFix.NeedsAttention)
@@ -155,7 +155,7 @@ namespace ZaltaVan.Connect.Service
                 SentrySupport.InitSentrySupport();
                 SentrySupport.IsEnabled = Settings.Default.EnableAnalytics;
                 
-                // WRS-235: report crashes/shutdowns caused by a missing/old Win7 CoreCLR hosting fix (VPN Service runs on SYSTEM).
+                // Report crashes/shutdowns caused by a missing/old Win7 CoreCLR hosting fix (VPN Service runs on SYSTEM).
                 ZaltaVan.Core.Sentry.Win7CoreClrFixReport.ReportIfNeeded("zaltavan-connect-service");
             }
             catch (Exception ex)

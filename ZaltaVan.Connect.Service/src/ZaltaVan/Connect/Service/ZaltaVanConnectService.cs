@@ -253,15 +253,16 @@ public sealed class ZaltaVanConnectService
             }
         }
 
-        // LogLevel must be one of 0, 1, 2, 4, 255 or -1; anything else, such as 3, becomes 0.
-        if (Properties.Settings.Default.LogLevel != 0
-            && Properties.Settings.Default.LogLevel != 1
-            && Properties.Settings.Default.LogLevel != 2
-            && Properties.Settings.Default.LogLevel != 4
-            && Properties.Settings.Default.LogLevel != 255
-            && Properties.Settings.Default.LogLevel != -1)
+        // LogLevel must be one of the tunnel library's log levels; anything else, such as 3,
+        // becomes Error.
+        if (Properties.Settings.Default.LogLevel != (int)WgbLogLevel.Error
+            && Properties.Settings.Default.LogLevel != (int)WgbLogLevel.Info
+            && Properties.Settings.Default.LogLevel != (int)WgbLogLevel.Debug
+            && Properties.Settings.Default.LogLevel != (int)WgbLogLevel.Trace
+            && Properties.Settings.Default.LogLevel != (int)WgbLogLevel.All
+            && Properties.Settings.Default.LogLevel != (int)WgbLogLevel.AppOnly)
         {
-            Properties.Settings.Default.LogLevel = 0;
+            Properties.Settings.Default.LogLevel = (int)WgbLogLevel.Error;
         }
 
         // LogLimit is capped, so 5000 becomes 1000 while values up to 1000 are kept.

@@ -25,7 +25,6 @@ namespace ZaltaVan.Connect.Service.Grpc
             // Only the Message text of each entry is copied, in the order GetLogMessages yields
             // them; an empty collection gives an empty response.
             var messages = _connectService.GetLogMessages(); 
-            var name = _connectService.ProfileName; 
             var response = new RpcReadLogResponse();
             
             foreach (var message in messages)

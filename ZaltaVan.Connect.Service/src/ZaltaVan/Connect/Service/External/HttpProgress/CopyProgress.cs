@@ -14,6 +14,6 @@ namespace ZaltaVan.Connect.Service.External.HttpProgress
         public long BytesTransferred { get; private set; } = bytesTotal;
         public long ExpectedBytes { get; private set; } = expectedBytes;
 
-        public double PercentComplete => (double)(ExpectedBytes > 0 ? (double)BytesTransferred / ExpectedBytes : 0);
+        public double PercentComplete => ExpectedBytes > 0 ? (double)BytesTransferred / ExpectedBytes : 0;
     }
 }
